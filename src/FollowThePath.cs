@@ -136,7 +136,7 @@ public class FollowThePath : MonoBehaviour
                         roll_btn.interactable = true;
 
                 }
-                else if (transform.parent.GetComponent<TeamControl>().howManyMove >= GameControl.yutSideThrown && transform.parent.GetComponent<TeamControl>().isReallyMove)
+                else if (transform.parent.GetComponent<TeamControl>().howManyMove >= manager.abs(GameControl.yutSideThrown) && transform.parent.GetComponent<TeamControl>().isReallyMove)
                 {
                     isEnd = true;
                     if (!transform.GetComponentInParent<TeamControl>().isCatchDialog || !transform.GetComponentInParent<TeamControl>().isOverlapDialog)

@@ -107,10 +107,14 @@ public class GameControl : MonoBehaviour
                 GameObject player = soju_team.GetComponent<TeamControl>().players[idx];
                 Debug.Log(idx.ToString() + " : " + player.GetComponent<FollowThePath>().startPointIndex.ToString());
                 player.GetComponent<FollowThePath>().startPointIndex = player.GetComponent<FollowThePath>().wayPointIndex;
+                player.GetComponent<FollowThePath>().isBackdoMove = false;
             }
 
             if (soju_team.GetComponent<TeamControl>().nowMovePlayer != null)
+            {
                 soju_team.GetComponent<TeamControl>().nowMovePlayer.GetComponent<FollowThePath>().moveAllowed = false;
+                soju_team.GetComponent<TeamControl>().nowMovePlayer.GetComponent<FollowThePath>().isEnd = false;
+            }
             // Clearing the flag keeps this block from firing again before the next move.
             soju_team.GetComponent<TeamControl>().isDialogCheckAll = false;
         }
@@ -135,10 +139,14 @@ public class GameControl : MonoBehaviour
                 GameObject player = beer_team.GetComponent<TeamControl>().players[idx];
                 Debug.Log(idx.ToString() + " : " + player.GetComponent<FollowThePath>().startPointIndex.ToString());
                 player.GetComponent<FollowThePath>().startPointIndex = player.GetComponent<FollowThePath>().wayPointIndex;
+                player.GetComponent<FollowThePath>().isBackdoMove = false;
             }
 
             if (beer_team.GetComponent<TeamControl>().nowMovePlayer != null)
+            {
                 beer_team.GetComponent<TeamControl>().nowMovePlayer.GetComponent<FollowThePath>().moveAllowed = false;
+                beer_team.GetComponent<TeamControl>().nowMovePlayer.GetComponent<FollowThePath>().isEnd = false;
+            }
             beer_team.GetComponent<TeamControl>().isDialogCheckAll = false;
         }
 
@@ -162,10 +170,14 @@ public class GameControl : MonoBehaviour
                 GameObject player = whiskey_team.GetComponent<TeamControl>().players[idx];
                 Debug.Log(idx.ToString() + " : " + player.GetComponent<FollowThePath>().startPointIndex.ToString());
                 player.GetComponent<FollowThePath>().startPointIndex = player.GetComponent<FollowThePath>().wayPointIndex;
+                player.GetComponent<FollowThePath>().isBackdoMove = false;
             }
 
             if (whiskey_team.GetComponent<TeamControl>().nowMovePlayer != null)
+            {
                 whiskey_team.GetComponent<TeamControl>().nowMovePlayer.GetComponent<FollowThePath>().moveAllowed = false;
+                whiskey_team.GetComponent<TeamControl>().nowMovePlayer.GetComponent<FollowThePath>().isEnd = false;
+            }
             whiskey_team.GetComponent<TeamControl>().isDialogCheckAll = false;
         }
 
@@ -189,10 +201,14 @@ public class GameControl : MonoBehaviour
                 GameObject player = cocktail_team.GetComponent<TeamControl>().players[idx];
                 Debug.Log(idx.ToString() + " : " + player.GetComponent<FollowThePath>().startPointIndex.ToString());
                 player.GetComponent<FollowThePath>().startPointIndex = player.GetComponent<FollowThePath>().wayPointIndex;
+                player.GetComponent<FollowThePath>().isBackdoMove = false;
             }
 
             if (cocktail_team.GetComponent<TeamControl>().nowMovePlayer != null)
+            {
                 cocktail_team.GetComponent<TeamControl>().nowMovePlayer.GetComponent<FollowThePath>().moveAllowed = false;
+                cocktail_team.GetComponent<TeamControl>().nowMovePlayer.GetComponent<FollowThePath>().isEnd = false;
+            }
             cocktail_team.GetComponent<TeamControl>().isDialogCheckAll = false;
         }
 

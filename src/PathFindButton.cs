@@ -15,14 +15,15 @@ public class PathFindButton : MonoBehaviour
     // Start is called before the first frame update
     public void Start()
     {
-        // Collected once at Start, so players activated or spawned later with the Player tag are
-        // not in this array.
+        // Collected at Start and again on each click, so pieces that enter the board later are
+        // found too.
         players = GameObject.FindGameObjectsWithTag("Player");
 
     }
 
     public void button_1_clicked()
     {
+        players = GameObject.FindGameObjectsWithTag("Player");
         // If more than one player has isDialog set, the last one in array order wins; if none
         // does, playerOn5 keeps its previous value.
         for (int i = 0; i < players.Length; i++)
@@ -63,6 +64,7 @@ public class PathFindButton : MonoBehaviour
 
     public void button_2_clicked()
     {
+        players = GameObject.FindGameObjectsWithTag("Player");
         for (int i = 0; i < players.Length; i++)
         {
             if (players[i].GetComponent<FollowThePath>().isDialog == true)

@@ -30,8 +30,7 @@ public class TextChange : MonoBehaviour
 
     public void ResultTextSet()
     {
-        // yutSideThrown uses -1 for back-do, 1 to 4 for the counts and 0 for mo, so 5 is never
-        // named here.
+        // yutSideThrown uses -1 for back-do, 1 to 4 for the counts and 5 for mo.
         if (End == 4)
         {
             if (GameControl.yutSideThrown == -1)
@@ -54,7 +53,7 @@ public class TextChange : MonoBehaviour
             {
                 ScriptTxt.text = "윷";
             }
-            else if (GameControl.yutSideThrown == 0)
+            else if (GameControl.yutSideThrown == 5)
             {
                 ScriptTxt.text = "모";
             }
