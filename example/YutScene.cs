@@ -2,6 +2,8 @@
 // tags and fields that the scripts use, and plays it as a mouse would.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -18,14 +20,19 @@ public class YutScene
     public readonly List<Text> texts = new List<Text>();
     public readonly Dictionary<string, Action> clicks = new Dictionary<string, Action>();
     public readonly Dictionary<GameObject, List<Button>> dialogButtons = new Dictionary<GameObject, List<Button>>();
+    static Dictionary<FieldInfo, object> startValues;
 
     /// <summary>
-    /// Loads the scene afresh, with the static values that a new Play starts from.
+    /// Loads the scene afresh, with the static values that the first load found, as a new Play
+    /// starts from.
     /// </summary>
     public static YutScene Build()
     {
         PlayerLoop.Reset();
-        foreach (Type type in typeof(GameControl).Assembly.GetTypes()) type.TypeInitializer?.Invoke(null, null);
+        startValues = startValues ?? typeof(GameControl).Assembly.GetTypes()
+            .SelectMany(type => type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+            .Where(field => !field.IsLiteral).ToDictionary(field => field, field => field.GetValue(null));
+        foreach (KeyValuePair<FieldInfo, object> start in startValues) start.Key.SetValue(null, start.Value);
         YutScene scene = new YutScene();
         scene.Load();
         return scene;
