@@ -171,8 +171,9 @@ public class YutScene
         GameObject go = new GameObject(name);
         go.transform.parent = dialog.transform;
         clicks[name] = click;
-        dialogButtons[dialog].Add(go.AddComponent<Button>());
-        return go.GetComponent<Button>();
+        Button button = go.AddComponent<Button>();
+        dialogButtons[dialog].Add(button);
+        return button;
     }
 
     Text NewText(string name, GameObject parent)
