@@ -113,7 +113,7 @@ public class FollowThePath : MonoBehaviour
                     else wayPointIndex += 1;
                 }
 
-                transform.position = Vector2.MoveTowards(transform.position, waypoints[wayPointIndex].transform.position, moveSpeed * Time.deltaTime);
+                transform.position = Vector2.MoveTowards(transform.position, waypoints[wayPointIndex].transform.position, moveSpeed * 0.05f);
 
                 // A step counts only on arrival at a waypoint with no dialog open, so howManyMove
                 // equals the waypoints covered.
@@ -132,14 +132,14 @@ public class FollowThePath : MonoBehaviour
                 if (transform.parent.GetComponent<TeamControl>().howManyMove == -GameControl.yutSideThrown && transform.parent.GetComponent<TeamControl>().isReallyMove)
                 {
                     isEnd = true;
-                    if(!transform.GetComponentInParent<TeamControl>().isCatchDialog || !transform.GetComponentInParent<TeamControl>().isOverlapDialog)
+                    if(!transform.GetComponentInParent<TeamControl>().isCatchDialog && !transform.GetComponentInParent<TeamControl>().isOverlapDialog)
                         roll_btn.interactable = true;
 
                 }
                 else if (transform.parent.GetComponent<TeamControl>().howManyMove >= manager.abs(GameControl.yutSideThrown) && transform.parent.GetComponent<TeamControl>().isReallyMove)
                 {
                     isEnd = true;
-                    if (!transform.GetComponentInParent<TeamControl>().isCatchDialog || !transform.GetComponentInParent<TeamControl>().isOverlapDialog)
+                    if (!transform.GetComponentInParent<TeamControl>().isCatchDialog && !transform.GetComponentInParent<TeamControl>().isOverlapDialog)
                         roll_btn.interactable = true;
                 }
 
@@ -157,12 +157,14 @@ public class FollowThePath : MonoBehaviour
     public void CastRay()
     {
         WhoButton.target = null;
-        RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
-        if (hit.collider != null && hit.collider.gameObject.tag == "Player" && hit.collider.gameObject.GetComponentInParent<TeamControl>().TeamMoveAllowed && hit.collider.gameObject.GetComponentInParent<TeamControl>().isExistButton == true)
+        foreach (RaycastHit2D hit in Physics2D.RaycastAll(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero))
         {
-            hit.collider.gameObject.GetComponentInParent<TeamControl>().nowMovePlayer = hit.collider.gameObject;
-            hit.collider.gameObject.GetComponent<FollowThePath>().moveAllowed = true;
-            hit.collider.gameObject.GetComponentInParent<TeamControl>().isExistButton = false;
+            if (hit.collider != null && hit.collider.gameObject.tag == "Player" && hit.collider.gameObject.GetComponentInParent<TeamControl>().TeamMoveAllowed && hit.collider.gameObject.GetComponentInParent<TeamControl>().isExistButton == true)
+            {
+                hit.collider.gameObject.GetComponentInParent<TeamControl>().nowMovePlayer = hit.collider.gameObject;
+                hit.collider.gameObject.GetComponent<FollowThePath>().moveAllowed = true;
+                hit.collider.gameObject.GetComponentInParent<TeamControl>().isExistButton = false;
+            }
         }
     }
 

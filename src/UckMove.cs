@@ -75,9 +75,9 @@ public class UckMove : MonoBehaviour
         }
         else
         {
-            // Before landing, speed keeps dropping each frame, eventually going negative, which
+            // Before landing, speed keeps dropping by 6 a second, eventually going negative, which
             // reverses the motion along moveVelocity toward lower z.
-            moveSpeed -= 0.1f;
+            moveSpeed -= 6f * Time.deltaTime;
         }
         
         if (Move)

@@ -131,6 +131,12 @@ public class GameTests
         Run(1);
         Assert.False(Open("Who_Dialog"));
         Assert.Equal("맥주 팀 차례!", scene.manager.whosTurn.text);
+
+        // At 30 frames a second the sticks still land before the piece dialog is asked for.
+        scene = YutScene.Build();
+        PlayerLoop.framesPerSecond = 30;
+        Run(1);
+        Assert.Equal("걸", Throw(3));
     }
 
     [Fact]
@@ -245,6 +251,17 @@ public class GameTests
         Assert.Equal(3, scene.teams[0].GetComponent<TeamControl>().noStartPlayer);
         Assert.Equal("남은기회 : 2번", Shown("plusChance"));
         Assert.Equal("칵테일 팀 차례!", scene.manager.whosTurn.text);
+
+        // After a release, the team whose piece came later to the shared spot can still pick it.
+        Load();
+        Enter(1);
+        Enter(1);
+        Click("release");
+        Throw(-1);
+        Throw(-1);
+        Enter(2);
+        MoveOnBoard(1, "beer1");
+        Assert.Equal(2, At("beer1"));
     }
 
     [Fact]

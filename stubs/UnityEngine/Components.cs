@@ -45,20 +45,21 @@ namespace UnityEngine
     public static class Physics2D
     {
         /// <summary>
-        /// A ray of direction zero, as the game casts it, hits the first active collider that holds
-        /// its origin.
+        /// A ray of direction zero, as the game casts it, hits every active collider that holds its
+        /// origin, in the order their objects were made.
         /// </summary>
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)
+        public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction)
         {
+            List<RaycastHit2D> hits = new List<RaycastHit2D>();
             foreach (GameObject go in GameObject.all)
             {
                 Collider2D collider = go.GetComponent<Collider2D>();
                 if (collider != null && go.activeInHierarchy && Vector2.Distance(origin, go.transform.position) <= collider.radius)
                 {
-                    return new RaycastHit2D { collider = collider };
+                    hits.Add(new RaycastHit2D { collider = collider });
                 }
             }
-            return new RaycastHit2D();
+            return hits.ToArray();
         }
     }
 

@@ -10,7 +10,10 @@ namespace UnityEngine
 {
     public static class PlayerLoop
     {
-        public const int framesPerSecond = 60;
+        /// <summary>
+        /// The frame rate the game runs at; a test may lower it, as a slow machine would.
+        /// </summary>
+        public static int framesPerSecond = 60;
         public static long frameCount;
         public static bool quit;
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -23,10 +26,11 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Empties the scene and the loop, as loading a new scene does.
+        /// Empties the scene and the loop, as loading a new scene does, at 60 frames a second.
         /// </summary>
         public static void Reset()
         {
+            framesPerSecond = 60;
             GameObject.all.Clear();
             coroutines.Clear();
             invokes.Clear();
