@@ -99,11 +99,9 @@ public class UckMove : MonoBehaviour
         anim.SetInteger("RandResult", 0);
         // Puts the stick at the landing threshold z = -3 with a small scale, ready for the next
         // throw.
-        Vector3 gamele = new Vector3(0, 0, -3);
-        gameObject.transform.position = gamele;
+        gameObject.transform.position = new Vector3(0, 0, -3);
 
-        Vector3 yang = new Vector3(0.2f, 0.2f, 0.2f);
-        gameObject.transform.localScale = yang;
+        gameObject.transform.localScale = new Vector3(0.2f, 0.2f, 0.2f);
 
         transform.Rotate(0f, 0f, 0f);
 
@@ -115,8 +113,7 @@ public class UckMove : MonoBehaviour
     public void PositionUnder()
     {
         // Moves the stick to z = 3, away from the play area, between throws.
-        Vector3 gamele = new Vector3(0, 0, 3);
-        gameObject.transform.position = gamele;
+        gameObject.transform.position = new Vector3(0, 0, 3);
 
         yutResultText.TextReset();
 

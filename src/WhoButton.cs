@@ -33,7 +33,6 @@ public class WhoButton : MonoBehaviour
 
     public void button_new_clicked()
     {
-        GameObject go ;
         for (int i = 0; i < teams.Length; i++)
         {
             if (teams[i].GetComponent<TeamControl>().isWhoDialog == true)
@@ -45,10 +44,9 @@ public class WhoButton : MonoBehaviour
         // only the dialog is closed.
         for (int i = 0; i < NowTeam.GetComponent<TeamControl>().players.Length; i++)
         {
-            GameObject go_now = NowTeam.GetComponent<TeamControl>().players[i];
-            if (go_now.GetComponent<FollowThePath>().isWin == false && go_now.GetComponent<FollowThePath>().isActive == false)
+            GameObject go = NowTeam.GetComponent<TeamControl>().players[i];
+            if (go.GetComponent<FollowThePath>().isWin == false && go.GetComponent<FollowThePath>().isActive == false)
             {
-                go = go_now;
                 go.SetActive(true);
                 go.GetComponent<FollowThePath>().isActive = true;
                 NowTeam.GetComponent<TeamControl>().nowMovePlayer = go;
