@@ -2,12 +2,12 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
+/// <summary>
+/// Per-team state for one of the four teams: its pieces, dialog flags and counts of pieces left
+/// to enter.
+/// </summary>
 public class TeamControl : MonoBehaviour
 {
-    /// <summary>
-    /// Per-team state for one of the four teams: its pieces, dialog flags and counts of pieces left
-    /// to enter.
-    /// </summary>
     public bool TeamMoveAllowed = false;
     public GameObject[] players;
     public GameControl manager;

@@ -1,11 +1,11 @@
 using UnityEngine;
 
+/// <summary>
+/// One thrown stick: it flies toward negative z while slowing down, then records its face once
+/// it passes z = -3.
+/// </summary>
 public class UckMove : MonoBehaviour
 {
-    /// <summary>
-    /// One thrown stick: it flies toward negative z while slowing down, then records its face once
-    /// it passes z = -3.
-    /// </summary>
     private Vector3 moveVelocity = Vector3.back;
     private Vector3 moveRandom = new Vector3(0,0,1);
     public float xDirection = 1;

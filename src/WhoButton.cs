@@ -1,14 +1,14 @@
 using UnityEngine;
 using UnityEngine.UI;
 
+/// <summary>
+/// Handlers for the Who dialog: move a piece already on the board, or enter a new one.
+/// </summary>
 public class WhoButton : MonoBehaviour
 {
     GameObject[] teams;
     public GameObject NowTeam;
     public GameControl manager;
-    /// <summary>
-    /// Handlers for the Who dialog: move a piece already on the board, or enter a new one.
-    /// </summary>
     public static GameObject target;
     void Start()
     {
